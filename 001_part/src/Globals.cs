@@ -1,0 +1,17 @@
+[global::System.Serializable]
+public partial class Globals : global::UnityEngine.MonoBehaviour
+{
+    public Globals() {
+    }
+
+    /// <summary>
+    /// Static constructor runs once per domain, before first use of Globals.
+    /// </summary>
+    static Globals() {
+        Globals.GameStarted = 1;
+        Globals.AmountLeft = 1;
+    }
+
+    public virtual void Main() {
+    }
+}
