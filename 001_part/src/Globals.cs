@@ -1,6 +1,8 @@
 [global::System.Serializable]
 public partial class Globals : global::UnityEngine.MonoBehaviour
 {
+    public static int GameStarted, AmountLeft, BarStopped, Direction, inZone, inPlay, AdCounter;
+
     public Globals() {
     }
 
