@@ -58,7 +58,8 @@ public static class Program
 
 	static string Part<T>(GameObject thing, Func<T, string> show) where T : Component
 	{
-		return thing.GetComponent<T>() != null ? " " + show(thing.GetComponent<T>()) : "";
+		T part = thing.GetComponent<T>();
+		return part != null ? " " + show(part) : "";
 	}
 
 	static Text Label(string name, string text)

@@ -84,12 +84,21 @@ namespace UnityEngine
 	// Keeps its values in PlayerPrefs.txt in the working folder, one key=value a line.
 	public static class PlayerPrefs
 	{
+		static Dictionary<string, int> values;
+
+		// Reads the file once, at the first call, and keeps the values in memory as Unity does.
 		static Dictionary<string, int> Read()
 		{
-			Dictionary<string, int> values = new Dictionary<string, int>();
-			if (File.Exists("PlayerPrefs.txt"))
-				foreach (string line in File.ReadAllLines("PlayerPrefs.txt"))
-					values[line.Split('=')[0]] = int.Parse(line.Split('=')[1]);
+			if (values == null)
+			{
+				values = new Dictionary<string, int>();
+				if (File.Exists("PlayerPrefs.txt"))
+					foreach (string line in File.ReadAllLines("PlayerPrefs.txt"))
+					{
+						string[] pair = line.Split('=');
+						values[pair[0]] = int.Parse(pair[1]);
+					}
+			}
 			return values;
 		}
 
@@ -102,8 +111,7 @@ namespace UnityEngine
 
 		public static void SetInt(string key, int value)
 		{
-			Dictionary<string, int> values = Read();
-			values[key] = value;
+			Read()[key] = value;
 			File.WriteAllLines("PlayerPrefs.txt", values.Select(pair => pair.Key + "=" + pair.Value));
 		}
 	}
