@@ -6,8 +6,6 @@ using UnityEngine.UI;
 
 public static class Program
 {
-	static GameObject touched;
-
 	public static void Main()
 	{
 		Engine.levels = new string[] { "Menu", "TheGame" };
@@ -31,11 +29,11 @@ public static class Program
 			if (command == "rate")
 				Engine.Send("OnMouseDown");
 			if (command == "enter")
-				touched = Engine.scene.Find(thing => thing.activeSelf && thing.tag == "Dot");
-			if (touched != null && (command == "enter" || command == "exit"))
-				Engine.Send(command == "enter" ? "OnTriggerEnter2D" : "OnTriggerExit2D", touched.GetComponent<Collider2D>());
-			if (command == "exit")
-				touched = null;
+				Engine.touched = Engine.scene.Find(thing => thing.activeSelf && thing.tag == "Dot");
+			if (command == "enter" && Engine.touched != null)
+				Engine.Send("OnTriggerEnter2D", Engine.touched.GetComponent<Collider2D>());
+			if (command == "exit" && Engine.touched != null)
+				Engine.Leave();
 			// Each command is followed by two frames, so the screen shows what its first frame did.
 			Input.held = command == "tap";
 			for (int frame = 0; frame < (command == "wait" ? Math.Round(seconds * 100) : 2); frame++)
@@ -71,7 +69,7 @@ public static class Program
 
 	static void Build(int level)
 	{
-		touched = null;
+		Engine.touched = null;
 		if (level == 0)
 		{
 			new GameObject("Menu").AddComponent<MainMenu>().CurrentLevelText = Label("CurrentLevel", "");

@@ -14,6 +14,7 @@ namespace UnityEngine
 		public static Action<int> build;
 		public static int pending = -1;
 		public static float time;
+		public static GameObject touched;
 		static List<KeyValuePair<float, IEnumerator>> waiting = new List<KeyValuePair<float, IEnumerator>>();
 
 		// Runs a coroutine to its next yield and keeps it until that WaitForSeconds has passed.
@@ -21,6 +22,12 @@ namespace UnityEngine
 		{
 			if (routine.MoveNext())
 				waiting.Add(new KeyValuePair<float, IEnumerator>(time + ((WaitForSeconds) routine.Current).seconds, routine));
+		}
+
+		public static void Leave()
+		{
+			Send("OnTriggerExit2D", touched.GetComponent<Collider2D>());
+			touched = null;
 		}
 
 		public static void Send(string message, params object[] value)

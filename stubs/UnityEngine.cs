@@ -31,8 +31,11 @@ namespace UnityEngine
 			Engine.scene.Add(this);
 		}
 
+		// Hiding the dot that the bar touches ends the contact at once, as Unity's 2D physics does.
 		public void SetActive(bool value)
 		{
+			if (!value && this == Engine.touched)
+				Engine.Leave();
 			activeSelf = value;
 		}
 

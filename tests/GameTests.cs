@@ -76,13 +76,14 @@ public class GameTests
 	[Fact]
 	public void AHitCountsTurnsTheBarAndShowsANewDot()
 	{
-		string[] lines = Run(Started + "enter\ntap\nwait 0.05\n", 2);
+		string[] lines = Run(Started + "enter\ntap\nwait 0.05\nenter\nwait 0.3\ntap\n", 2);
 		Assert.Contains("GameManager played 1", lines[5]);
 		Assert.Contains("Bar speed 1 Speedy -1 |", lines[5]);
 		Assert.DoesNotContain("Dot", lines[5]);
 		Assert.Contains("HitsLeft \"1\"", lines[6]);
 		Assert.Contains("Dot", lines[6]);
 		Assert.DoesNotContain("Success", lines[6]);
+		Assert.Contains("Success", lines[9]);
 	}
 
 	[Fact]
@@ -114,6 +115,7 @@ public class GameTests
 		Assert.DoesNotContain("Failed", lines[6]);
 		Assert.DoesNotContain("Failed", lines[8]);
 		Assert.Contains("TapToStart \"Failed\"", lines[9]);
+		Assert.Contains("TapToStart \"Failed\"", Run(Started + "enter\ntap\nwait 0.05\nenter\nexit\nwait 0.3\ntap\n", 2)[10]);
 	}
 
 	[Fact]

@@ -128,6 +128,7 @@ public class GameManager : MonoBehaviour
 	            {
 					Win = 1;
 					Globals.GameStarted = 0;
+					Globals.inPlay = 0;
 					TheDots[ChooseAtRandom].SetActive(false);
 				}
 			}
@@ -193,12 +194,12 @@ public class GameManager : MonoBehaviour
 	{
 		// Short gap before a new dot appears, then 0.2 s more before taps and exits count again.
 		yield return new WaitForSeconds(0.03f);
+		Globals.inZone = 0;
 		ChooseAtRandom = UnityEngine.Random.Range(0, NumberOfDots);
 		TheDots[ChooseAtRandom].SetActive(true);
 		yield return new WaitForSeconds(0.2f);
 		Globals.inPlay = 1;
 		Globals.BarStopped = 0;
-		Globals.inZone = 0;
 	}
 
 	public virtual IEnumerator Starter()

@@ -17,7 +17,8 @@ public class TheBar : MonoBehaviour
 
 	public virtual void OnTriggerExit2D(Collider2D thingy)
 	{
-		// Leaving a dot while in play is a miss; inPlay 0 lets the dot be removed silently.
+		// Leaving a dot clears inZone; while in play it is also a miss, inPlay 0 lets the dot be removed silently.
+		Globals.inZone = 0;
 		if (Globals.inPlay == 1)
 		{
 			Globals.inZone = 2;
