@@ -69,7 +69,6 @@ public static class Program
 
 	static void Build(int level)
 	{
-		Engine.touched = null;
 		if (level == 0)
 		{
 			new GameObject("Menu").AddComponent<MainMenu>().CurrentLevelText = Label("CurrentLevel", "");

@@ -44,6 +44,7 @@ namespace UnityEngine
 			{
 				scene.Clear();
 				waiting.Clear();
+				touched = null;
 				Application.loadedLevel = pending;
 				pending = -1;
 				build(Application.loadedLevel);
