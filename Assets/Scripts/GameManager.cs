@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using Boo.Lang.Runtime;
 using System.Collections;
 
 [Serializable]
@@ -54,7 +53,7 @@ public class GameManager : MonoBehaviour
 		Globals.Direction = 0;
 		// Hits needed equal the level number, e.g. level 7 needs 7 hits.
 		Globals.AmountLeft = PlayerPrefs.GetInt("Level");
-		LevelNumberText.text = Boo.Lang.Runtime.RuntimeServices.op_Addition("Level: ", PlayerPrefs.GetInt("Level").ToString());
+		LevelNumberText.text = "Level: " + PlayerPrefs.GetInt("Level").ToString();
 		// Level 1 also falls in the 1-4 band below, so its speed ends as 1, not 0.8. Levels above
 		// 50 keep the field default 0.8.
 		if (PlayerPrefs.GetInt("Level") == 1)

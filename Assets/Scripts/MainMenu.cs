@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using Boo.Lang.Runtime;
 
 [Serializable]
 public class MainMenu : MonoBehaviour
@@ -22,6 +21,6 @@ public class MainMenu : MonoBehaviour
 		{
 			PlayerPrefs.SetInt("Level", 1);
 		}
-		CurrentLevelText.text = Boo.Lang.Runtime.RuntimeServices.op_Addition("Current Level: ", PlayerPrefs.GetInt("Level").ToString());
+		CurrentLevelText.text = "Current Level: " + PlayerPrefs.GetInt("Level").ToString();
 	}
 }
