@@ -45,7 +45,7 @@ public class GameManager : MonoBehaviour
 		}
 
 		Globals.GameStarted = 4;
-		this.TheBar.GetComponent<Animator>().speed = (float) 0;
+		this.TheBar.GetComponent<Animator>().speed = 0;
 		// Range with int bounds excludes the max, so the index runs 0 to NumberOfDots-1.
 		ChooseAtRandom = UnityEngine.Random.Range(0, NumberOfDots);
         TheDots[ChooseAtRandom].SetActive(true);
@@ -141,7 +141,7 @@ public class GameManager : MonoBehaviour
 		if (Globals.GameStarted == 0 && Win == 1 && endonce == 0)
 		{
 			endonce = 1;
-			this.TheBar.GetComponent<Animator>().speed = (float)0;
+			this.TheBar.GetComponent<Animator>().speed = 0;
 			ScreenColours[0].GetComponent<SpriteRenderer>().color = Color.green;
 			ScreenColours[1].GetComponent<SpriteRenderer>().color = Color.green;
 			ScreenColours[2].GetComponent<SpriteRenderer>().color = Color.green;
@@ -165,7 +165,7 @@ public class GameManager : MonoBehaviour
 		if (Globals.GameStarted == 2 && endonce == 0)
 		{
 			endonce = 1;
-			this.TheBar.GetComponent<Animator>().speed = (float)0;
+			this.TheBar.GetComponent<Animator>().speed = 0;
 			ScreenColours[0].GetComponent<SpriteRenderer>().color = Color.red;
 			ScreenColours[1].GetComponent<SpriteRenderer>().color = Color.red;
 			ScreenColours[2].GetComponent<SpriteRenderer>().color = Color.red;
@@ -204,7 +204,7 @@ public class GameManager : MonoBehaviour
 	public virtual IEnumerator Starter()
 	{
 		yield return new WaitForSeconds(0.3f);
-		this.TheBar.GetComponent<Animator>().speed = (float) 1;
+		this.TheBar.GetComponent<Animator>().speed = 1;
 		Globals.GameStarted = 1;
 	}
 

@@ -13,7 +13,7 @@ public class SpawnThem : MonoBehaviour
 	/// </summary>
 	public virtual void DropEm()
 	{
-		GameObject newLock1 = (GameObject) UnityEngine.Object.Instantiate(TheLock, this.gameObject.transform.position, Quaternion.identity);
+		UnityEngine.Object.Instantiate(TheLock, this.gameObject.transform.position, Quaternion.identity);
 	}
 
 	public virtual void Main()
