@@ -1,10 +1,10 @@
-[global::System.Serializable]
-public partial class Globals : global::UnityEngine.MonoBehaviour
+using System;
+using UnityEngine;
+
+[Serializable]
+public class Globals : MonoBehaviour
 {
     public static int GameStarted, AmountLeft, BarStopped, Direction, inZone, inPlay, AdCounter;
-
-    public Globals() {
-    }
 
     /// <summary>
     /// Static constructor runs once per domain, before first use of Globals.
